@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Gdk;
+using Gtk;
+using LogicPaletStd;
+using LogicPaletStdViews;
+using Eto.Gtk;
+using Eto.Forms;
+
+namespace LogicPaletLinux
+{
+    public partial class InvocationListener
+    {
+        public InvocationListener()
+        {
+
+        }
+        /// <summary>
+        /// Handles a native request where e[0] is the command name and e[1] an empty
+        /// List&lt;object&gt; for results. A null e[1] on return means the request was rejected.
+        /// </summary>
+        async internal static void NativeFunctionInvocationRequestHandlerAsync(object sender, object[] e)
+        {
+            if (e == null || e.Length < 2)
+            {
+                return;
+            }
+            if (sender == null)
+            {
+                e[1] = null;
+            }
+            // Only string command names are accepted. Anything else rejects the request.
+            if (e[0]?.GetType() != typeof(string))
+            {
+                e[1] = null;
+            }
+            if(e[1] is List<object> == false)
+            {
+                e[1] = null;
+            }
+            if(e[1] == null)
+            {
+                return;
+            }
+
+            var outsAry = (List<object>)e[1];
+            // A list that already holds values is rejected so results never mix with earlier ones.
+            if(outsAry.Count > 0)
+            {
+                e[1] = null;
+                return;
+            }
+
+            if(sender is RichTextArea)
+            {
+                var ctl = (RichTextArea)sender;
+                var gtkTextView = (Gtk.TextView)ctl.ControlObject;
+                var gtkTextBuffer = gtkTextView.Buffer;
+                switch (e[0].ToString())
+                {
+                    case "GetFormattedText":
+                        // The same tagset name must be used when deserializing, or the saved bytes
+                        // will not restore.
+                        Gdk.Atom gtkAtomGetAs = gtkTextBuffer.RegisterSerializeTagset("LogicPalet");
+                        outsAry.Add(gtkTextBuffer.Serialize(gtkTextBuffer, gtkAtomGetAs, gtkTextBuffer.StartIter, gtkTextBuffer.EndIter));
+                        // Results are bytes, caret index and a null in that order. The selection
+                        // slot is always null.
+                        outsAry.Add(ctl.CaretIndex);
+                        outsAry.Add(null);
+                        break;
+                    case "SetFormattedText":
+                        Gdk.Atom gtkAtomSetAs = gtkTextBuffer.RegisterDeserializeTagset("LogicPalet");
+                        try
+                        {
+                            // Expects e[2] bytes, e[3] nullable caret and e[4] selection. A
+                            // missing or wrong-typed entry ends in the catch and yields false.
+                            var texByes = (byte[])e[2];
+                            var caretIndex = (int?)e[3];
+                            var selectionStartEnd = (Tuple<int, int>)e[4];
+                            // The buffer is cleared so the restored text replaces the old contents
+                            // instead of being inserted at the start.
+                            gtkTextBuffer.Clear();
+                            var gtkTextEnd = gtkTextBuffer.StartIter;
+                            gtkTextBuffer.Deserialize(gtkTextBuffer, gtkAtomSetAs, ref gtkTextEnd, texByes, (ulong)texByes.Length);
+                            if (caretIndex != null)
+                            {
+                                ctl.CaretIndex = (int)caretIndex;
+                            }
+                            outsAry.Add(true);
+                        }
+                        catch
+                        {
+                            outsAry.Add(false);
+                        }
+                        break;
+                }
+            }
+            else if (sender is TextBox)
+            {
+                await Task.Delay(50);
+            }
+            // A null e[0] tells the caller the request was handled.
+            e[0] = null;
+        }
+    }
+}
