@@ -103,5 +103,40 @@ namespace LogicPaletLinux
             // A null e[0] tells the caller the request was handled.
             e[0] = null;
         }
+
+        /// <summary>
+        /// Handles a native request where e[0] is the command name and the rest are its arguments. A
+        /// null e[0] on return means the request was handled; a refused one keeps its e[0].
+        /// </summary>
+        async internal static void NativeSubInvocationRequestHandlerAsync(object sender, object[] e)
+        {
+            if (e == null || e.Length < 1)
+            {
+                return;
+            }
+            // Only string command names from a known sender are accepted. Anything else is refused.
+            if (sender == null || e[0]?.GetType() != typeof(string))
+            {
+                return;
+            }
+
+            if(sender is RichTextArea)
+            {
+                var ctl = (RichTextArea)sender;
+                var gtkTextView = (Gtk.TextView)ctl.ControlObject;
+                switch (e[0].ToString())
+                {
+                    case "ScrollToCaret":
+                        // The insert mark is the caret; the view scrolls just enough to show it.
+                        gtkTextView.ScrollToMark(gtkTextView.Buffer.InsertMark, 0, false, 0, 0);
+                        break;
+                }
+            }
+            else if (sender is TextBox)
+            {
+                await Task.Delay(50);
+            }
+            e[0] = null;
+        }
     }
 }

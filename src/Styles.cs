@@ -10,6 +10,7 @@ using Eto.GtkSharp.Forms.Cells;
 using LogicPaletStd;
 using System;
 using Gdk;
+using Size = Eto.Drawing.Size;
 
 namespace LogicPaletLinux
 {
