@@ -32,20 +32,30 @@ public class FormulaWriterTests
     public void StartShowsTheStyledWriterAndClosingEndsTheLoop()
     {
         var form = new FormFormulaWriter();
-        Button small = form.Children.OfType<Button>().First(), large = form.Children.OfType<Button>().Last();
+        var buttons = form.Children.OfType<Button>().Select(button => (Gtk.Widget)button.ControlObject);
+        Gtk.Widget small = buttons.First(), large = buttons.Last();
         int scrollableHeight = 0, textAreaIndent = 0;
         GLib.Timeout.Add(200, () =>
         {
             scrollableHeight = ((Gtk.Widget)form.Children.OfType<Scrollable>().Single().ControlObject).Allocation.Height;
             textAreaIndent = ((Gtk.TextView)MainTextArea(form).ControlObject).Indent;
-            form.Close();
+            // What a window manager's close ends in.
+            ((Gtk.Window)form.ControlObject).Destroy();
+            return false;
+        });
+        bool endedByClosing = true;
+        GLib.Timeout.Add(10000, () =>
+        {
+            endedByClosing = false;
+            Gtk.Application.Quit();
             return false;
         });
         application.Run(form);
+        Assert.True(endedByClosing);
         Assert.Equal(150, scrollableHeight);
         Assert.Equal(6, textAreaIndent);
-        Assert.Equal(2 * small.Width + 4, large.Width);
-        Assert.Equal(small.Height, large.Height);
+        Assert.Equal(2 * small.WidthRequest + 4, large.WidthRequest);
+        Assert.Equal(small.HeightRequest, large.HeightRequest);
     }
 
     [Fact]

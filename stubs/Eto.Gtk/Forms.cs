@@ -28,10 +28,8 @@ namespace Eto.GtkSharp.Forms
             ((Gtk.Window)Widget.MainForm.ControlObject).Destroyed += (sender, e) => Gtk.Application.Quit();
         }
 
-        public void Quit() => Gtk.Application.Quit();
-
-        public void Invoke(Action action) => action();
-
+        public void Quit() => throw NotSupported;
+        public void Invoke(Action action) => throw NotSupported;
         public void AsyncInvoke(Action action) => throw NotSupported;
         public void Attach(object context) => throw NotSupported;
         public void Open(string url) => throw NotSupported;
@@ -57,14 +55,13 @@ namespace Eto.GtkSharp.Forms
 
         public string Title
         {
-            get => Control.Title;
+            get => throw NotSupported;
             set => Control.Title = value;
         }
 
         public void Show() => Control.ShowAll();
 
-        public void Close() => Control.Destroy();
-
+        public void Close() => throw NotSupported;
         public void BringToFront() => throw NotSupported;
         public void SendToBack() => throw NotSupported;
         public void SetOwner(Window owner) => throw NotSupported;
@@ -119,7 +116,7 @@ namespace Eto.GtkSharp.Forms
 
         public string Text
         {
-            get => Control.Label;
+            get => throw NotSupported;
             set => Control.Label = value;
         }
     }
@@ -179,25 +176,6 @@ namespace Eto.GtkSharp.Forms
             Control.Attach(widget, x, y, 1, 1);
         }
 
-        public void Move(Control child, int x, int y)
-        {
-            Remove(child);
-            Add(child, x, y);
-        }
-
-        public void Remove(Control child)
-        {
-            var widget = (Gtk.Widget)child.ControlObject;
-            for (int x = 0; x < cells.GetLength(0); x++)
-                for (int y = 0; y < cells.GetLength(1); y++)
-                    if (cells[x, y] == widget) cells[x, y] = null;
-            Control.Remove(widget);
-        }
-
-        public bool GetColumnScale(int column) => columnScale[column];
-
-        public bool GetRowScale(int row) => rowScale[row];
-
         public void SetColumnScale(int column, bool scale)
         {
             columnScale[column] = scale;
@@ -214,7 +192,7 @@ namespace Eto.GtkSharp.Forms
 
         public Size Spacing
         {
-            get => new Size((int)Control.ColumnSpacing, (int)Control.RowSpacing);
+            get => throw NotSupported;
             set
             {
                 Control.ColumnSpacing = (uint)value.Width;
@@ -224,7 +202,7 @@ namespace Eto.GtkSharp.Forms
 
         public Padding Padding
         {
-            get => new Padding(Control.MarginLeft, Control.MarginTop, Control.MarginRight, Control.MarginBottom);
+            get => throw NotSupported;
             set
             {
                 Control.MarginLeft = value.Left;
@@ -234,6 +212,10 @@ namespace Eto.GtkSharp.Forms
             }
         }
 
+        public void Move(Control child, int x, int y) => throw NotSupported;
+        public void Remove(Control child) => throw NotSupported;
+        public bool GetColumnScale(int column) => throw NotSupported;
+        public bool GetRowScale(int row) => throw NotSupported;
         public void Update() => throw NotSupported;
         public Size ClientSize { get => throw NotSupported; set => throw NotSupported; }
         public bool RecurseToChildren => true;

@@ -29,44 +29,24 @@ namespace Eto.GtkSharp.Forms
 
         public bool AllowDrop { get; set; }
 
-        public bool Enabled
-        {
-            get => Control.Sensitive;
-            set => Control.Sensitive = value;
-        }
-
-        public bool HasFocus => Control.HasFocus;
-
-        public bool Visible
-        {
-            get => Control.Visible;
-            set => Control.Visible = value;
-        }
-
-        public string ToolTip
-        {
-            get => Control.TooltipText;
-            set => Control.TooltipText = value;
-        }
-
         /// <summary>
         /// Sizes are Gtk size requests; -1 leaves a dimension to the widget's natural size.
         /// </summary>
-        public virtual Size Size
+        public Size Size
         {
-            get => new Size(Control.WidthRequest, Control.HeightRequest);
+            get => throw NotSupported;
             set => Control.SetSizeRequest(value.Width, value.Height);
         }
 
         public int Width
         {
-            get => Control.WidthRequest;
+            get => throw NotSupported;
             set => Control.WidthRequest = value;
         }
 
         public int Height
         {
-            get => Control.HeightRequest;
+            get => throw NotSupported;
             set => Control.HeightRequest = value;
         }
 
@@ -76,11 +56,11 @@ namespace Eto.GtkSharp.Forms
         public void OnPreLoad(EventArgs e) { }
         public void OnLoad(EventArgs e) { }
         public void OnLoadComplete(EventArgs e) { }
-        public void OnUnLoad(EventArgs e) { }
         public void SetParent(Container oldParent, Container newParent) { }
         public void SuspendLayout() { }
         public void ResumeLayout() { }
 
+        public void OnUnLoad(EventArgs e) => throw NotSupported;
         public void AddGesture(Gesture item) => throw NotSupported;
         public bool CaptureMouse() => throw NotSupported;
         public void ClearGestures() => throw NotSupported;
@@ -97,6 +77,10 @@ namespace Eto.GtkSharp.Forms
         public void UpdateLayout() => throw NotSupported;
         public Color BackgroundColor { get => throw NotSupported; set => throw NotSupported; }
         public Cursor Cursor { get => throw NotSupported; set => throw NotSupported; }
+        public bool Enabled { get => throw NotSupported; set => throw NotSupported; }
+        public bool HasFocus => throw NotSupported;
+        public bool Visible { get => throw NotSupported; set => throw NotSupported; }
+        public string ToolTip { get => throw NotSupported; set => throw NotSupported; }
         public bool IsMouseCaptured => throw NotSupported;
         public Point Location => throw NotSupported;
         public IEnumerable<string> SupportedPlatformCommands => throw NotSupported;
@@ -136,12 +120,11 @@ namespace Eto.GtkSharp.Forms
 
         public Padding Padding
         {
-            get => new Padding((int)Alignment.LeftPadding, (int)Alignment.TopPadding, (int)Alignment.RightPadding, (int)Alignment.BottomPadding);
+            get => throw NotSupported;
             set => Alignment.SetPadding((uint)value.Top, (uint)value.Bottom, (uint)value.Left, (uint)value.Right);
         }
 
-        public Size MinimumSize { get; set; }
-
+        public Size MinimumSize { get => throw NotSupported; set => throw NotSupported; }
         public Size ClientSize { get => throw NotSupported; set => throw NotSupported; }
         public bool RecurseToChildren => true;
     }
