@@ -20,7 +20,7 @@ namespace LogicPaletLinux
         /// Handles a native request where e[0] is the command name and e[1] an empty
         /// List&lt;object&gt; for results. A null e[1] on return means the request was rejected.
         /// </summary>
-        async internal static void NativeFunctionInvocationRequestHandlerAsync(object sender, object[] e)
+        internal static void NativeFunctionInvocationRequestHandlerAsync(object sender, object[] e)
         {
             if (e == null || e.Length < 2)
             {
@@ -98,7 +98,7 @@ namespace LogicPaletLinux
             }
             else if (sender is TextBox)
             {
-                await Task.Delay(50);
+                Task.Delay(50).Wait();
             }
             // A null e[0] tells the caller the request was handled.
             e[0] = null;
@@ -108,7 +108,7 @@ namespace LogicPaletLinux
         /// Handles a native request where e[0] is the command name and the rest are its arguments. A
         /// null e[0] on return means the request was handled; a refused one keeps its e[0].
         /// </summary>
-        async internal static void NativeSubInvocationRequestHandlerAsync(object sender, object[] e)
+        internal static void NativeSubInvocationRequestHandlerAsync(object sender, object[] e)
         {
             if (e == null || e.Length < 1)
             {
@@ -134,7 +134,7 @@ namespace LogicPaletLinux
             }
             else if (sender is TextBox)
             {
-                await Task.Delay(50);
+                Task.Delay(50).Wait();
             }
             e[0] = null;
         }

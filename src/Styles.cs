@@ -40,7 +40,7 @@ namespace LogicPaletLinux
                     Gtk.Requisition r_natural;
                     Gtk.Requisition r_min;
                     // Gtk reports minimum and natural sizes; the minimum one is used here.
-                    formulaWriter.Control.GetPreferredSize(out r_natural, out r_min);
+                    formulaWriter.Control.GetPreferredSize(out r_min, out r_natural);
                     return new Size(r_min.Width, r_min.Height);
                 }
                 catch

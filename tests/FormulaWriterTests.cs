@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using Eto.Drawing;
 using Eto.Forms;
 using LogicPaletLinux;
@@ -26,12 +27,19 @@ public class FormulaWriterTests
 
     static RichTextArea MainTextArea(Form form) => form.Children.OfType<RichTextArea>().Single();
 
+    // A TextBox sender as the handlers see it; the stand-in builds no TextBox.
+    static object TextBoxSender() => FormatterServices.GetUninitializedObject(typeof(TextBox));
+
     static void Click(Form form, string text) => ((Gtk.Button)form.Children.OfType<Button>().Single(b => b.Text == text).ControlObject).Click();
 
     [Fact]
     public void StartShowsTheStyledWriterAndClosingEndsTheLoop()
     {
         var form = new FormFormulaWriter();
+        ((Gtk.Widget)form.ControlObject).GetPreferredSize(out Gtk.Requisition minimum, out Gtk.Requisition natural);
+        var sizedFromWriter = (Gtk.Widget)new Form { Style = "FormProofAssistantFormStyle1" }.ControlObject;
+        // Gtk keeps a request of 0 as 1.
+        Assert.Equal(new[] { Math.Max(minimum.Width, 1), Math.Max(minimum.Height, 1) }, new[] { sizedFromWriter.WidthRequest, sizedFromWriter.HeightRequest });
         var buttons = form.Children.OfType<Button>().Select(button => (Gtk.Widget)button.ControlObject);
         Gtk.Widget small = buttons.First(), large = buttons.Last();
         int scrollableHeight = 0, textAreaIndent = 0;
@@ -119,14 +127,21 @@ public class FormulaWriterTests
         Assert.Null(alreadyFilled[1]);
         Assert.Equal(new List<object> { false }, wrongType[1]);
         Assert.Equal("p→q", area.Text);
+
+        var fromTextBox = new object[] { "GetFormattedText", new List<object>() };
+        InvocationListener.NativeFunctionInvocationRequestHandlerAsync(TextBoxSender(), fromTextBox);
+        Assert.Null(fromTextBox[0]);
     }
 
     [Fact]
-    public void SubHandlerRefusesANameThatIsNotAString()
+    public void SubHandlerRefusesANameThatIsNotAStringAndHandlesATextBoxBeforeReturning()
     {
         var e = new object[] { 42 };
         InvocationListener.NativeSubInvocationRequestHandlerAsync(MainTextArea(new FormFormulaWriter()), e);
         Assert.Equal(42, e[0]);
+        var fromTextBox = new object[] { "ScrollToCaret" };
+        InvocationListener.NativeSubInvocationRequestHandlerAsync(TextBoxSender(), fromTextBox);
+        Assert.Null(fromTextBox[0]);
     }
 
     [Fact]
