@@ -5,7 +5,7 @@ using Gdk;
 using Gtk;
 using LogicPaletStd;
 using LogicPaletStdViews;
-using Eto.Gtk;
+using Eto.GtkSharp;
 using Eto.Forms;
 
 namespace LogicPaletLinux

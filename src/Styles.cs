@@ -5,7 +5,7 @@ using Eto.GtkSharp.Forms;
 using Eto.GtkSharp.Forms.Menu;
 using Eto.GtkSharp.Forms.ToolBar;
 using Eto.GtkSharp.Forms.Controls;
-using Eto.Gtk;
+using Eto.GtkSharp;
 using Eto.GtkSharp.Forms.Cells;
 using LogicPaletStd;
 using System;

@@ -2,7 +2,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace Eto.Gtk
+namespace Eto.GtkSharp
 {
     /// <summary>
     /// Adds MarginStart and MarginEnd to every Gtk widget, calling GTK 3 directly.
