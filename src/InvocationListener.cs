@@ -44,9 +44,9 @@ namespace LogicPaletLinux
                 return;
             }
 
-            var outsAry = (List<object>)e[1];
+            var results = (List<object>)e[1];
             // A list that already holds values is rejected so results never mix with earlier ones.
-            if(outsAry.Count > 0)
+            if(results.Count > 0)
             {
                 e[1] = null;
                 return;
@@ -63,11 +63,11 @@ namespace LogicPaletLinux
                         // The same tagset name must be used when deserializing, or the saved bytes
                         // will not restore.
                         Gdk.Atom gtkAtomGetAs = gtkTextBuffer.RegisterSerializeTagset("LogicPalet");
-                        outsAry.Add(gtkTextBuffer.Serialize(gtkTextBuffer, gtkAtomGetAs, gtkTextBuffer.StartIter, gtkTextBuffer.EndIter));
+                        results.Add(gtkTextBuffer.Serialize(gtkTextBuffer, gtkAtomGetAs, gtkTextBuffer.StartIter, gtkTextBuffer.EndIter));
                         // Results are bytes, caret index and a null in that order. The selection
                         // slot is always null.
-                        outsAry.Add(ctl.CaretIndex);
-                        outsAry.Add(null);
+                        results.Add(ctl.CaretIndex);
+                        results.Add(null);
                         break;
                     case "SetFormattedText":
                         Gdk.Atom gtkAtomSetAs = gtkTextBuffer.RegisterDeserializeTagset("LogicPalet");
@@ -75,23 +75,23 @@ namespace LogicPaletLinux
                         {
                             // Expects e[2] bytes, e[3] nullable caret and e[4] selection. A
                             // missing or wrong-typed entry ends in the catch and yields false.
-                            var texByes = (byte[])e[2];
+                            var textBytes = (byte[])e[2];
                             var caretIndex = (int?)e[3];
                             var selectionStartEnd = (Tuple<int, int>)e[4];
                             // The buffer is cleared so the restored text replaces the old contents
                             // instead of being inserted at the start.
                             gtkTextBuffer.Clear();
                             var gtkTextEnd = gtkTextBuffer.StartIter;
-                            gtkTextBuffer.Deserialize(gtkTextBuffer, gtkAtomSetAs, ref gtkTextEnd, texByes, (ulong)texByes.Length);
+                            gtkTextBuffer.Deserialize(gtkTextBuffer, gtkAtomSetAs, ref gtkTextEnd, textBytes, (ulong)textBytes.Length);
                             if (caretIndex != null)
                             {
                                 ctl.CaretIndex = (int)caretIndex;
                             }
-                            outsAry.Add(true);
+                            results.Add(true);
                         }
                         catch
                         {
-                            outsAry.Add(false);
+                            results.Add(false);
                         }
                         break;
                 }
