@@ -10,7 +10,8 @@ using LogicPaletStdViews;
 using Xunit;
 
 /// <summary>
-/// The jobs, through the program's own classes joined as MainClass joins them, on real Gtk widgets.
+/// The formula writer, its native requests and its styles, through the program's own classes
+/// joined as MainClass joins them, on real Gtk widgets.
 /// </summary>
 public class FormulaWriterTests
 {
