@@ -12,8 +12,8 @@ namespace LogicPaletLinux
             LogicPaletStdViews.MvvcBindings.Initialize();
             // The handlers are attached before the window is built so its first requests are
             // answered.
-            LogicPaletStdViews.MvvcBindings.InvocationOfNativeSubRequested += new EventHandler<object[]>(InvocationListener.NativeSubInvocationRequestHandlerAsync);
-            LogicPaletStdViews.MvvcBindings.InvocationOfNativeFunctionRequested += new EventHandler<object[]>(InvocationListener.NativeFunctionInvocationRequestHandlerAsync);
+            LogicPaletStdViews.MvvcBindings.InvocationOfNativeSubRequested += InvocationListener.NativeSubInvocationRequestHandlerAsync;
+            LogicPaletStdViews.MvvcBindings.InvocationOfNativeFunctionRequested += InvocationListener.NativeFunctionInvocationRequestHandlerAsync;
             var app = new Eto.Forms.Application(Eto.Platforms.Gtk);
             var fmWriter = new LogicPaletStdViews.FormFormulaWriter();
             app.BadgeLabel = "LogicPalet";
