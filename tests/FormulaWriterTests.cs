@@ -37,7 +37,7 @@ public class FormulaWriterTests
     public void StartShowsTheStyledWriterAndClosingEndsTheLoop()
     {
         var form = new FormFormulaWriter();
-        ((Gtk.Widget)form.ControlObject).GetPreferredSize(out Gtk.Requisition minimum, out Gtk.Requisition natural);
+        ((Gtk.Widget)form.ControlObject).GetPreferredSize(out Gtk.Requisition minimum, out _);
         var sizedFromWriter = (Gtk.Widget)new Form { Style = "FormProofAssistantFormStyle1" }.ControlObject;
         // Gtk keeps a request of 0 as 1.
         Assert.Equal(new[] { Math.Max(minimum.Width, 1), Math.Max(minimum.Height, 1) }, new[] { sizedFromWriter.WidthRequest, sizedFromWriter.HeightRequest });
